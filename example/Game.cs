@@ -63,13 +63,19 @@ public static class Game
                 foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>())
                     Console.WriteLine("  [" + b.name + "]" + (b.interactable ? "" : " greyed out"));
                 foreach (var image in UnityEngine.Object.FindObjectsOfType<Image>())
-                    Console.WriteLine("  " + image.name + " bar " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+                    Console.WriteLine("  " + image.name + " bar " + Number(image.fillAmount));
+                foreach (var shown in UnityEngine.Object.FindObjectsOfType<Renderer>())
+                    Console.WriteLine("  " + shown.name + " shown" + (shown.sharedMaterial == null ? "" : " in " + shown.sharedMaterial.name + " offset " + Number(shown.sharedMaterial.mainTextureOffset.x)));
+                foreach (var anim in UnityEngine.Object.FindObjectsOfType<Animator>().Where(a => a.parameters.Any(p => a.GetBool(p.name))))
+                    Console.WriteLine("  " + anim.name + " animator: " + string.Join(", ", anim.parameters.Where(p => anim.GetBool(p.name)).Select(p => p.name)));
                 break;
             default:
                 Console.WriteLine("commands: wait SECONDS, click NAME, key Escape, slide NAME VALUE, look");
                 break;
         }
     }
+
+    static string Number(float value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
     public static T Find<T>(string name) where T : Component =>
         UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name);

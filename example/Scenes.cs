@@ -213,8 +213,9 @@ public static class Scenes
     static T Add<T>(string name, Transform parent, bool active = true) where T : Component, new() =>
         Make(name, parent, active: active).AddComponent<T>();
 
+    /// <summary>Hidden pieces of gear, each a renderer with blank art.</summary>
     static GameObject[] Objects(string name, int count, Transform parent) =>
-        Enumerable.Range(0, count).Select(i => Make(name + i, parent, active: false)).ToArray();
+        Enumerable.Range(0, count).Select(i => Add<MeshRenderer>(name + i, parent, false).gameObject).ToArray();
 
     static Material[] Materials(string name, int count) =>
         Enumerable.Range(0, count).Select(i => new Material { name = name + i }).ToArray();

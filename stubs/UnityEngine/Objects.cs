@@ -209,25 +209,32 @@ namespace UnityEngine
         }
     }
 
+    public class AnimatorControllerParameter
+    {
+        public string name;
+    }
+
     /// <summary>
     /// Keeps the parameters; the host's animator controllers read them and take pending triggers.
     /// </summary>
     public class Animator : Behaviour
     {
-        Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        Dictionary<string, bool> values = new Dictionary<string, bool>();
 
-        public void SetTrigger(string name) => parameters[name] = true;
+        public void SetTrigger(string name) => values[name] = true;
 
-        public void ResetTrigger(string name) => parameters[name] = false;
+        public void ResetTrigger(string name) => values[name] = false;
 
-        public void SetBool(string name, bool value) => parameters[name] = value;
+        public void SetBool(string name, bool value) => values[name] = value;
 
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var value) && value;
+        public bool GetBool(string name) => values.TryGetValue(name, out var value) && value;
+
+        public AnimatorControllerParameter[] parameters => values.Keys.Select(n => new AnimatorControllerParameter { name = n }).ToArray();
 
         internal override Component Clone()
         {
             var copy = (Animator)base.Clone();
-            copy.parameters = new Dictionary<string, bool>(parameters);
+            copy.values = new Dictionary<string, bool>(values);
             return copy;
         }
     }
