@@ -122,11 +122,17 @@ public class RunTests
     public void ASkillHitsTheEnemyInItsAreaAndCoolsDown()
     {
         Play.Level();
-        Play.Run("wait 7", "click Skill0", "wait 1");
+        var hero = GameObject.Find("Player").GetComponent<Rigidbody>();
+        Play.Run("wait 2", "click Skill1", "wait 0.1");
+        Assert.Equal(0, hero.velocity.x);
+        Play.Run("wait 1");
+        Assert.True(hero.velocity.x > 0);
+
+        Play.Run("wait 5", "click Skill0", "wait 1");
         Assert.False(Game.Find<Button>("Skill0").interactable);
         Assert.True(Game.Find<Image>("SkillCooldown0").fillAmount > 0.9f);
         Assert.True(ES2.Load<float>("appConquerorG") > 0);
-        Assert.True(GameObject.Find("Player").GetComponent<Rigidbody>().velocity.x > 0);
+        Assert.True(hero.velocity.x > 0);
 
         Play.Run("wait 126");
         Assert.True(Game.Find<Button>("Skill0").interactable);

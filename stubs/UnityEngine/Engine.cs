@@ -39,11 +39,10 @@ namespace UnityEngine
         static bool building;
         static int frame;
 
-        /// <summary>Destroys every object, kept ones too, so that the host can start afresh.</summary>
+        /// <summary>Keeps nothing through the next load, so that the host can start afresh.</summary>
         public static void Clear()
         {
-            foreach (var g in objects.Where(g => g.transform.parent == null).ToList())
-                Destroy(g);
+            objects.ForEach(g => g.kept = false);
             Time.timeScale = 1;
             quit = false;
         }

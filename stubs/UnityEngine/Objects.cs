@@ -131,11 +131,8 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
-            {
-                var found = t.gameObject.components.OfType<T>().ToList();
-                if (found.Count > 0)
-                    return found[0];
-            }
+                if (t.gameObject.GetComponent<T>() is T found)
+                    return found;
             return default;
         }
 
