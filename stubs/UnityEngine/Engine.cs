@@ -107,15 +107,17 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.awake).ToList();
+        /// <summary>The objects active in the scene, in the order they were made.</summary>
+        internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy);
+
+        static List<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.awake).ToList();
 
         static bool Running(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
         /// <summary>Rigidbodies move by velocity; colliders whose boxes begin to overlap get OnTriggerEnter.</summary>
         static void Physics()
         {
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+            var live = Live().SelectMany(g => g.components).ToList();
             foreach (var body in live.OfType<Rigidbody>())
                 body.transform.position += body.velocity * Time.deltaTime;
 
@@ -235,8 +237,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject g, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(g.name);
-            copy.Copy(g);
+            var copy = new GameObject(g.name) { tag = g.tag, activeSelf = g.activeSelf };
             copy.transform.SetParent(parent);
             copy.transform.localPosition = g.transform.localPosition;
             copy.transform.localScale = g.transform.localScale;

@@ -37,7 +37,7 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+            Engine.Live().SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
@@ -48,7 +48,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public readonly Transform transform = new Transform();
 
-        public bool activeSelf { get; private set; } = true;
+        public bool activeSelf { get; internal set; } = true;
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -86,12 +86,6 @@ namespace UnityEngine
         internal IEnumerable<GameObject> Tree() =>
             transform.children.SelectMany(t => t.gameObject.Tree()).Prepend(this);
 
-        internal void Copy(GameObject original)
-        {
-            activeSelf = original.activeSelf;
-            tag = original.tag;
-        }
-
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T GetComponentInChildren<T>() =>
@@ -103,13 +97,11 @@ namespace UnityEngine
                 Engine.Call(b, methodName, value);
         }
 
-        public static GameObject Find(string name) => Live().FirstOrDefault(g => g.name == name);
+        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name);
 
-        public static GameObject FindGameObjectWithTag(string tag) => Live().FirstOrDefault(g => g.tag == tag);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag);
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Live().Where(g => g.tag == tag).ToArray();
-
-        static IEnumerable<GameObject> Live() => Engine.objects.Where(g => g.activeInHierarchy);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.tag == tag).ToArray();
     }
 
     public class Component : Object
