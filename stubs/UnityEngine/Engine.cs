@@ -210,7 +210,7 @@ namespace UnityEngine
             invokes.RemoveAll(c => c.owner.destroyed);
         }
 
-        /// <summary>Copies a hierarchy; fields that point into the original point into the copy.</summary>
+        /// <summary>Copies a hierarchy, arrays too; fields that point into the original point into the copy.</summary>
         internal static GameObject Copy(GameObject original)
         {
             var map = new Dictionary<Object, Object>();
@@ -222,7 +222,7 @@ namespace UnityEngine
                         var value = f.GetValue(c);
                         if (value is Object o && map.TryGetValue(o, out var mapped))
                             f.SetValue(c, mapped);
-                        else if (value is Object[] array && array.Any(e => e is not null && map.ContainsKey(e)))
+                        else if (value is Object[] array)
                         {
                             var remapped = (Object[])array.Clone();
                             for (int i = 0; i < remapped.Length; i++)
