@@ -66,8 +66,12 @@ public static class Game
                     Console.WriteLine("  " + image.name + " bar " + Number(image.fillAmount));
                 foreach (var shown in UnityEngine.Object.FindObjectsOfType<Renderer>())
                     Console.WriteLine("  " + shown.name + " shown" + (shown.sharedMaterial == null ? "" : " in " + shown.sharedMaterial.name + " offset " + Number(shown.sharedMaterial.mainTextureOffset.x)));
-                foreach (var anim in UnityEngine.Object.FindObjectsOfType<Animator>().Where(a => a.parameters.Any(p => a.GetBool(p.name))))
-                    Console.WriteLine("  " + anim.name + " animator: " + string.Join(", ", anim.parameters.Where(p => anim.GetBool(p.name)).Select(p => p.name)));
+                foreach (var anim in UnityEngine.Object.FindObjectsOfType<Animator>())
+                {
+                    var set = anim.parameters.Where(p => anim.GetBool(p.name)).Select(p => p.name).ToList();
+                    if (set.Count > 0)
+                        Console.WriteLine("  " + anim.name + " animator: " + string.Join(", ", set));
+                }
                 break;
             default:
                 Console.WriteLine("commands: wait SECONDS, click NAME, key Escape, slide NAME VALUE, look");
