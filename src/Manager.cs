@@ -336,13 +336,10 @@ public class Manager: MonoBehaviour {
 			doubleDamage = SetStatObject (7, 1, 40, true);
 			statTexts[7].text = "Chance %" + doubleDamage;
 
-			// Knee pieces are only set on a purchase, not when loading.
-			if (b){
-				if (webstorage[7] > 6)
-					SetKnees (1);
-				if (webstorage[7] > 2)
-					SetKnees(0);
-			}
+			if (webstorage[7] > 6)
+				SetKnees (1);
+			if (webstorage[7] > 2)
+				SetKnees(0);
 			break;
 		// SKILLS COOLDOWN
 		case 8:

@@ -301,9 +301,9 @@ public class WaveSender : MonoBehaviour
                 m.SpawnEnemy(10, 360, 13700, 7, 1);
                 break;
             case 73:
-                m.SpawnEnemy(9, 365, 13000, 7, 3);
-                m.SpawnEnemy(10, 365, 13000, 10, 3);
-                m.SpawnEnemy(9, 365, 13000, 13, 3);
+                m.SpawnEnemy(9, 365, 13900, 7, 3);
+                m.SpawnEnemy(10, 365, 13900, 10, 3);
+                m.SpawnEnemy(9, 365, 13900, 13, 3);
                 break;
             case 74:
                 m.SpawnEnemy(10, 370, 14100, 7, 1);
@@ -364,8 +364,8 @@ public class WaveSender : MonoBehaviour
                 m.SpawnEnemy(6, 440, 16700, 7, 1);
                 break;
             case 89:
-                m.SpawnEnemy(4, 445, 16000, 7, 2);
-                m.SpawnEnemy(7, 445, 16000, 10, 2);
+                m.SpawnEnemy(4, 445, 16900, 7, 2);
+                m.SpawnEnemy(7, 445, 16900, 10, 2);
                 break;
             case 90:
                 m.SpawnEnemy(5, 450, 17000, 7, 3);

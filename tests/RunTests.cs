@@ -11,7 +11,7 @@ public class RunTests
     {
         Play.Level(() =>
         {
-            ES2.Save(new[] { 1, 3, 3, 1, 1, 1, 1, 1, 1, 1, 1, 1 }, "appConqueror");
+            ES2.Save(new[] { 1, 3, 3, 1, 1, 1, 1, 3, 1, 1, 1, 1 }, "appConqueror");
             ES2.Save(new[] { 0, 0, 1, 0, 0, 0 }, "appConquerorQ");
             ES2.Save(500f, "appConquerorG");
         });
@@ -22,6 +22,7 @@ public class RunTests
         Assert.Equal(0.3f, Game.Find<Image>("StatBar1").fillAmount, 3);
         Assert.True(GameObject.Find("HeroWeapon2").activeInHierarchy);
         Assert.True(GameObject.Find("Boots0").activeInHierarchy);
+        Assert.True(GameObject.Find("Knee0").activeInHierarchy);
         Assert.Equal("500", Play.Text("Gold"));
         Assert.Equal("185/185", Play.Text("HeroHealth"));
 
