@@ -41,7 +41,7 @@ public class Ads : MonoBehaviour
         sounder = GetComponent<AudioSource>();
         PlaySound(soundLoaded);
         // Shows an ad only when the saved wave count is above 11 (for example, 12 - 6 = 6 > 5).
-        int howmuchWave = (ES2.Load<int>("appConquerorW")) - 6;
+        int howmuchWave = ES2.Load<int>("appConquerorW") - 6;
         if (howmuchWave > 5)
         {
             show();

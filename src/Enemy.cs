@@ -68,7 +68,7 @@ public class Enemy : MonoBehaviour
         headNumber = Random.Range(0, headArray.Length);
         weaponNumber = Random.Range(0, weaponArray.Length);
         // Armor is shown about 70% of the time.
-        armorsActive = (Random.value > 0.3f) ? true : false;
+        armorsActive = Random.value > 0.3f;
         // This needs weaponArray to be non-empty, unlike the guarded calls in SetEquipment.
         weaponScript = weaponArray[weaponNumber].GetComponent<EnemyWeapon>();
         weaponCollider = weaponArray[weaponNumber].GetComponent<SphereCollider>();

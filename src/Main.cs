@@ -38,7 +38,7 @@ public class Main : MonoBehaviour
         StartCoroutine("SetArmors");
         StartCoroutine("SetWeapons");
         // The threshold here is above 10 waves. Ads.Start checks for above 11.
-        int howmuchWave = (ES2.Load<int>("appConquerorW"));
+        int howmuchWave = ES2.Load<int>("appConquerorW");
         if (howmuchWave > 10)
         {
             // Needs a scene object named exactly "Ads".

@@ -409,7 +409,7 @@ public class Manager: MonoBehaviour {
 		else if (magic == 3)
 			return skill3Damage;
 
-		float damage = (damageSlider.fillAmount / (0.1f) * damagePerTouch);
+		float damage = damageSlider.fillAmount / 0.1f * damagePerTouch;
 
 		damage += attack;
 
@@ -476,7 +476,7 @@ public class Manager: MonoBehaviour {
 			}
 		}
 		
-		var obj = Instantiate(damageEffect) as GameObject;
+		var obj = Instantiate(damageEffect);
 		obj.transform.SetParent (canvas);
 		obj.transform.localScale = Vector3.one;
 		

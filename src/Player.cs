@@ -35,7 +35,7 @@ public class Player : MonoBehaviour {
 	}
 
 	void SetSkillCooldownDrop(int i){
-		skillCooldowns[i].fillAmount -= Time.deltaTime / (cooldown);
+		skillCooldowns[i].fillAmount -= Time.deltaTime / cooldown;
 		// fillAmount is clamped, so it does reach exactly 0 and the button is enabled again.
 		if (skillCooldowns[i].fillAmount == 0)
 			skillButtons [i].interactable = true;
