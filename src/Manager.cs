@@ -91,8 +91,7 @@ public class Manager: MonoBehaviour {
 		webstorageQuests = ES2.LoadArray <int>("appConquerorQ");
 
 		sounder = GetComponent <AudioSource>();
-		float interval = ES2.Load <float>("appConquerorV");
-		soundSlider.value = interval;
+		soundSlider.value = ES2.Load <float>("appConquerorV");
 
 		backSoundButtons [adScript.playingSound].interactable = false;
 		// Builds all 12 stats from saved levels; false skips hiding old gear, since nothing is
@@ -245,9 +244,8 @@ public class Manager: MonoBehaviour {
 			break;
 		// COOLDOWN
 		case 2:
-			float po = SetStatObject (2, 0.3f, 50, true);
 			// Example: level 10 gives 4 - 3 = 1 second between attacks.
-			attackCooldown = 4 - po;
+			attackCooldown = 4 - SetStatObject (2, 0.3f, 50, true);
 			statTexts [2].text = attackCooldown + " sec";
 
 			if (b){
@@ -268,10 +266,9 @@ public class Manager: MonoBehaviour {
 		case 3:
 			// Keeps the damage already taken: new maximum minus old maximum is added to current
 			// health, then capped.
-			float pr = startingHealth;
+			float previousHealth = startingHealth;
 			startingHealth = SetStatObject (3, 185, 55, false);
-			float pf = startingHealth;
-			currentHealth += pf - pr;
+			currentHealth += startingHealth - previousHealth;
 			if (currentHealth > startingHealth)
 				currentHealth = startingHealth;
 			statTexts[3].text = "" + startingHealth;
@@ -326,9 +323,8 @@ public class Manager: MonoBehaviour {
 			break;
 		// GOLD BONUS
 		case 6:
-			float ps = SetStatObject (6, 0.1f, 45, true);
 			// Example: level 3 gives 1.3, displayed as %130.
-			goldBonus = ps + 1;
+			goldBonus = SetStatObject (6, 0.1f, 45, true) + 1;
 			statTexts [6].text = "%" + goldBonus * 100;
 			break;
 		// DOUBLE DAMAGE
@@ -343,9 +339,8 @@ public class Manager: MonoBehaviour {
 			break;
 		// SKILLS COOLDOWN
 		case 8:
-			float pasda = SetStatObject (8, 4, 30, true);
 			// Example: level 10 gives 130 - 40 = 90 seconds.
-			skillsCooldown = 130 - pasda;
+			skillsCooldown = 130 - SetStatObject (8, 4, 30, true);
 			playerScript.cooldown = skillsCooldown;
 			statTexts[8].text = skillsCooldown + " sec";
 			break;
