@@ -75,7 +75,7 @@ public class Manager: MonoBehaviour {
 	public AudioClip[] hudSounds;
 
 	// SET STATS
-	float damagePerTouch, startingHealth, currentHealth, regeneration, attack, attackCooldown, blockChange, goldBonus, doubleDamage, skillsCooldown, skill1Damage, skill2Damage, skill3Damage;
+	float damagePerTouch, startingHealth, currentHealth, regeneration, attack, attackCooldown, blockChance, goldBonus, doubleDamage, skillsCooldown, skill1Damage, skill2Damage, skill3Damage;
 
 	Ads adScript;
 
@@ -202,7 +202,7 @@ public class Manager: MonoBehaviour {
 		ES2.Save(webstorageG, "appConquerorG");
 	}
 	
-	void SetStat(int i, bool b){
+	void SetStat(int i, bool bought){
 		// Ten levels fill the bar, at 0.1 per level.
 		statSliders [i].fillAmount = webstorage [i] * 0.1f;
 
@@ -212,7 +212,7 @@ public class Manager: MonoBehaviour {
 			damagePerTouch = SetStatObject (0, 1.5f, 70, false);
 			statTexts [0].text = "" + damagePerTouch;
 
-			if (b){
+			if (bought){
 				// Shoulder pieces come in pairs n and n + 4; all are hidden before the pair for
 				// the current tier is shown.
 				for (int n = 0; n < 4; n++){
@@ -238,7 +238,7 @@ public class Manager: MonoBehaviour {
 			damageText.text = (int) attack + "";
 			// Weapon index is level - 1, so this needs a level of at least 1; on a purchase the
 			// previous level's weapon is hidden.
-			if (b)
+			if (bought)
 				weapons[webstorage[1] - 2].SetActive (false);
 			weapons[webstorage[1] - 1].SetActive(true);
 			break;
@@ -248,7 +248,7 @@ public class Manager: MonoBehaviour {
 			attackCooldown = 4 - SetStatObject (2, 0.3f, 50, true);
 			statTexts [2].text = attackCooldown + " sec";
 
-			if (b){
+			if (bought){
 				for (int n = 0; n < 3; n++)
 					boots[n].SetActive (false);
 			}
@@ -285,7 +285,7 @@ public class Manager: MonoBehaviour {
 			regeneration = SetStatObject (4, 3, 60, true);
 			statTexts[4].text = regeneration + "/sec";
 
-			if (b){
+			if (bought){
 				for (int n = 0; n < 6; n++)
 					heads[n].SetActive (false);
 			}
@@ -305,10 +305,10 @@ public class Manager: MonoBehaviour {
 			break;
 		// BLOCK
 		case 5:
-			blockChange = SetStatObject (5, 1, 35, true);
-			statTexts[5].text = "Chance %" + blockChange;
+			blockChance = SetStatObject (5, 1, 35, true);
+			statTexts[5].text = "Chance %" + blockChance;
 
-			if (b){
+			if (bought){
 				for (int n = 0; n < 4; n++)
 					arms[n].SetActive (false);
 			}
@@ -361,7 +361,7 @@ public class Manager: MonoBehaviour {
 			break;
 		}
 
-		if (b)
+		if (bought)
 			CheckStatsGold ();
 	}
 
@@ -419,8 +419,8 @@ public class Manager: MonoBehaviour {
 	}
 
 	public void SendDamage(Vector2 pos, float damage, bool enemy, float boy){
-		// Only hits on the hero can be blocked; blockChange is a percent chance.
-		if (enemy && Random.Range (0, 100) < blockChange) {
+		// Only hits on the hero can be blocked; blockChance is a percent chance.
+		if (enemy && Random.Range (0, 100) < blockChance) {
 			blockObject.SetActive(false);
 			blockObject.SetActive(true);
 			sounder.PlayOneShot (enemyHits [Random.Range (0, enemyHits.Length)]);
