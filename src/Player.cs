@@ -56,7 +56,7 @@ public class Player : MonoBehaviour {
 	public void PerformSkill(int i){
 		skillButtons[i].interactable = false;
 		skillCooldowns[i].fillAmount = 1;
-		rigid.velocity = new Vector3 (0,0,0);
+		rigid.velocity = Vector3.zero;
 		anim.SetTrigger ("Skill" + i);
 	}
 
