@@ -32,8 +32,7 @@ public class Main : MonoBehaviour
             ES2.Save(0, "appConquerorW");
         }
 
-        float volume = ES2.Load<float>("appConquerorV");
-        AudioListener.volume = volume;
+        AudioListener.volume = ES2.Load<float>("appConquerorV");
 
         StartCoroutine("SetArmors");
         StartCoroutine("SetWeapons");

@@ -68,8 +68,7 @@ public class Player : MonoBehaviour {
 	public void StartFighting(bool start){
 		anim.SetBool ("Fighting", start);
 		fighting = start;
-		float s = start ? 0 : speed;
-		rigid.velocity = new Vector3 (s, 0, 0);
+		rigid.velocity = new Vector3 (start ? 0 : speed, 0, 0);
 	}
 
 	public void SetCanAttack(){
